@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DialControl : MonoBehaviour
+{
+    public float opacity;
+}
