@@ -16,7 +16,12 @@ class Program
     static void Main()
     {
         SceneManager.scenesInBuild = new[] { "Game", "Menu" };
-        SceneManager.sceneLoaded += scene => loaded = scene.buildIndex == 0 && BuildGame();
+        SceneManager.sceneLoaded += scene =>
+        {
+            loaded = scene.buildIndex == 0;
+            if (loaded)
+                BuildGame();
+        };
         SceneManager.LoadScene(0);
         int motionAmount = Shader.PropertyToID("_MotionAmount");
         string line;
@@ -42,21 +47,22 @@ class Program
         return made;
     }
 
-    static bool BuildGame()
+    static void BuildGame()
     {
         var manager = Make("TVs", 0, 0, 0);
         manager.AddComponent<TVManager>();
         var knobs = new List<GameObject>();
         for (int i = 0; i < 3; i++)
         {
-            var set = Make("TV " + i, 2 * i - 2, 0, 0, manager);
+            float x = 2 * i - 2;
+            var set = Make("TV " + i, x, 0, 0, manager);
             set.AddComponent<TVProperties>();
             for (int k = 0; k < 2; k++)
             {
-                knobs.Add(Make("Knob " + k, 2 * i - 2, 0, 0, set));
+                knobs.Add(Make("Knob " + k, x, 0, 0, set));
                 knobs.Last().AddComponent<DialControl>();
             }
-            var screen = Make("Screen " + i, 2 * i - 2, 0, 0, set);
+            var screen = Make("Screen " + i, x, 0, 0, set);
             screen.tag = "TV Screen";
             screen.AddComponent<VideoPlayer>();
             screen.AddComponent<VidSpawn>().videoList = new List<VideoClip> { new VideoClip { name = "static" }, new VideoClip { name = "news" } };
@@ -84,6 +90,5 @@ class Program
         var victory = Make("Victory", 0, 0, 0);
         victory.AddComponent<AudioSource>();
         victory.AddComponent<VictorySequence>();
-        return true;
     }
 }
