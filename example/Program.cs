@@ -1,4 +1,4 @@
-// The start: does the engine's part. Builds the game scene in code, reads the keys and buttons held in each
+// Example host: does the engine's part. Builds the game scene in code, reads the keys and buttons held in each
 // frame from standard input (one line a frame, comma-separated names) and prints each frame.
 using System;
 using System.Collections.Generic;

@@ -9,11 +9,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class GameTests
 {
     readonly StringWriter errors = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         SceneManager.scenesInBuild = new[] { "Game", "Menu" };
         SceneManager.LoadScene(0);
